@@ -1,0 +1,7 @@
+namespace SingleTouchPayroll
+{
+    public static class Global
+    {
+        public static string GlobalUserName = "";
+    }
+}
