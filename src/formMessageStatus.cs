@@ -607,7 +607,7 @@ namespace SingleTouchPayroll
                 {
                     ErrorNumber = "MSFL004";
                     logXml.RecordMessage("Do not add Start Date and End Date included in filter...", Welnetec.ErrorLog.Logs.Log.MessageType.info);
-                    messageInfo = new Welnetec.Database.MessageXChangeStatus((DateTime)SqlDateTime.Null, (DateTime)SqlDateTime.Null, sendFlag, action);
+                    messageInfo = new Welnetec.Database.MessageXChangeStatus(DateTime.MinValue, DateTime.MinValue, sendFlag, action);
                 }
                 string[] items = new string[6];
                 
