@@ -17,18 +17,29 @@ namespace SingleTouchPayroll.Tests
         }
 
         [Fact]
-        public void Start_ListsTheTenNewestSubmissions()
+        public void Start_ListsTheTenNewestSubmissionsForTheUserRunningTheProgram()
         {
             for (int day = 1; day <= 12; day++)
             {
                 Window.AddSubmission("S" + day, new DateTime(2026, 11, day), "Success", "Submit.003.00");
             }
-            List<Form> dialogs;
-            using (formMessageStatus form = Window.Open(out dialogs))
+            Global.GlobalUserName = "";
+            string[] listed = null;
+            using (Timer timer = new Timer { Interval = 100 })
             {
-                Assert.Empty(dialogs);
-                Assert.Equal(Enumerable.Range(3, 10).Reverse().Select(day => "S" + day), Window.ReferenceIds(form));
+                timer.Tick += delegate
+                {
+                    foreach (formMessageStatus form in Application.OpenForms.OfType<formMessageStatus>().ToList())
+                    {
+                        listed = Window.ReferenceIds(form);
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                typeof(formMessageStatus).Assembly.EntryPoint.Invoke(null, null);
             }
+            Assert.Equal(Enumerable.Range(3, 10).Reverse().Select(day => "S" + day), listed);
+            Assert.Equal(Environment.UserName, Global.GlobalUserName);
         }
 
         [Fact]
