@@ -78,10 +78,7 @@ namespace SingleTouchPayroll
                                 // is never empty.
                                 items[3] = "N/A";
                             }
-                            // This overload fills Last Updated with the time the row is drawn, not
-                            // the stored Last_update value.
-                            DateTime itemTime = DateTime.Now;
-                            items[4] = itemTime.ToString("dd MMMM yyyy hh:mm:ss tt");
+                            items[4] = item.Last_update.ToString("dd MMMM yyyy hh:mm:ss tt");
                             items[5] = item.Action;
                             ListViewItem itemForListView = new ListViewItem(items);
                             lvMessages.Items.Add(itemForListView);
@@ -141,7 +138,6 @@ namespace SingleTouchPayroll
                         {
                             items[3] = "N/A";
                         }
-                        // Unlike the list overload, this one shows the stored Last_update time.
                         items[4] = item.Last_update.ToString("dd MMMM yyyy hh:mm:ss tt");
                         items[5] = item.Action;
                         ListViewItem itemForListView = new ListViewItem(items);
@@ -628,10 +624,7 @@ namespace SingleTouchPayroll
                         {
                             items[3] = "N/A";
                         }
-                        DateTime itemTime = DateTime.Now;
-                        // As in the list overload, Last Updated shows the current time, not the
-                        // stored value.
-                        items[4] = itemTime.ToString("dd MMMM yyyy hh:mm:ss tt");
+                        items[4] = item.Last_update.ToString("dd MMMM yyyy hh:mm:ss tt");
                         items[5] = item.Action;
                         ListViewItem itemForListView = new ListViewItem(items);
                         logXml.RecordMessage("Adding Items to ListView...", Welnetec.ErrorLog.Logs.Log.MessageType.info);

@@ -84,11 +84,13 @@ namespace SingleTouchPayroll.Tests
         }
 
         [Fact]
-        public void Filter_WithoutSendDates_MatchesStatusAtAnyDate()
+        public void Filter_WithoutSendDates_MatchesStatusAtAnyDateAndShowsStoredLastUpdate()
         {
             Window.AddSubmission("A", new DateTime(2019, 7, 1), "Error", "Submit.003.00");
             Window.AddSubmission("B", new DateTime(2026, 11, 16), "Error", "Update.003.00");
             Window.AddSubmission("C", new DateTime(2026, 11, 17), "Success", "Submit.003.00");
+            DateTime updated = new DateTime(2026, 11, 18, 16, 40, 5);
+            Window.Sql("UPDATE messagexchangestatus SET last_update = @p0 WHERE conversation_id = @p1", updated, "B");
             List<Form> dialogs;
             using (formMessageStatus form = Window.Open(out dialogs))
             {
@@ -96,6 +98,7 @@ namespace SingleTouchPayroll.Tests
                 Window.Find<ComboBox>(form, "cbMessageStatus").Text = "Error";
                 Assert.Empty(Window.Click(form, "btnFilter"));
                 Assert.Equal(new[] { "B", "A" }, Window.ReferenceIds(form));
+                Assert.Equal(updated.ToString("dd MMMM yyyy hh:mm:ss tt"), Window.Find<ListView>(form, "lvMessages").Items[0].SubItems[4].Text);
             }
         }
 
