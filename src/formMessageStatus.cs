@@ -406,6 +406,7 @@ namespace SingleTouchPayroll
             Welnetec.ErrorLog.Logger logXml = new Welnetec.ErrorLog.Logger();
             logXml.FileLocation = Directory.GetCurrentDirectory();
             logXml.FileName = "SingleTouchPayroll.log";
+            XmlReader reader = null;
             try
             {
                 ErrorNumber = "MSSM001";
@@ -423,7 +424,7 @@ namespace SingleTouchPayroll
                 else
                 {
                     ErrorNumber = "MSSM003";
-                    XmlReader reader = XmlReader.Create(xmldir);
+                    reader = XmlReader.Create(xmldir);
                     string messageLog = "";
                     string conversationID = "";
                     string statusCodeConvID = "";
@@ -557,6 +558,7 @@ namespace SingleTouchPayroll
             }
             catch (Exception ex)
             {
+                if (reader != null) reader.Close();
                 logXml.RecordMessage(this.ErrorNumber + ": " + ex.Message, Welnetec.ErrorLog.Logs.Log.MessageType.info);
                 MessageBox.Show(ErrorNumber + ": " + ex.Message);
             }
@@ -657,6 +659,7 @@ namespace SingleTouchPayroll
         /// </summary>
         private void btnPrint_Click(object sender, EventArgs e)
         {
+            XmlReader reader = null;
             try
             {
                 string fileName = "";
@@ -671,7 +674,7 @@ namespace SingleTouchPayroll
                 else
                 {
                     ErrorNumber = "MSSM003";
-                    XmlReader reader = XmlReader.Create(xmlpath);
+                    reader = XmlReader.Create(xmlpath);
                     string gross, empPayNumId, taxWithheld, totalGross, payAsYouGoWithholding, employerContributionsSuperannuationGuarantee, employerReportable, individualNonBusinessEmploymentAllowances, oldPaymentDate, employmentEndDate, status;
                     gross = "";
                     taxWithheld = "";
@@ -826,6 +829,7 @@ namespace SingleTouchPayroll
             }
             catch (Exception ex)
             {
+                if (reader != null) reader.Close();
                 MessageBox.Show(this.ErrorNumber + ": " + ex.Message);
             }
         }
