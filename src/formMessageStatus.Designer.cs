@@ -18,7 +18,7 @@ namespace SingleTouchPayroll
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(formMessageStatus));
             this.lvMessages = new System.Windows.Forms.ListView();
             this.btnRefresh = new System.Windows.Forms.Button();
-            this.txtShowAll = new System.Windows.Forms.Button();
+            this.btnShowAll = new System.Windows.Forms.Button();
             this.dtpFrom = new System.Windows.Forms.DateTimePicker();
             this.dtpTo = new System.Windows.Forms.DateTimePicker();
             this.cbAction = new System.Windows.Forms.ComboBox();
@@ -64,15 +64,15 @@ namespace SingleTouchPayroll
             this.btnRefresh.UseVisualStyleBackColor = true;
             this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
             // 
-            // txtShowAll
+            // btnShowAll
             // 
-            this.txtShowAll.Location = new System.Drawing.Point(528, 151);
-            this.txtShowAll.Name = "txtShowAll";
-            this.txtShowAll.Size = new System.Drawing.Size(113, 22);
-            this.txtShowAll.TabIndex = 4;
-            this.txtShowAll.Text = "Show All Messages";
-            this.txtShowAll.UseVisualStyleBackColor = true;
-            this.txtShowAll.Click += new System.EventHandler(this.txtShowAll_Click);
+            this.btnShowAll.Location = new System.Drawing.Point(528, 151);
+            this.btnShowAll.Name = "btnShowAll";
+            this.btnShowAll.Size = new System.Drawing.Size(113, 22);
+            this.btnShowAll.TabIndex = 4;
+            this.btnShowAll.Text = "Show All Messages";
+            this.btnShowAll.UseVisualStyleBackColor = true;
+            this.btnShowAll.Click += new System.EventHandler(this.btnShowAll_Click);
             // 
             // dtpFrom
             // 
@@ -236,7 +236,7 @@ namespace SingleTouchPayroll
             this.ClientSize = new System.Drawing.Size(645, 508);
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.panel1);
-            this.Controls.Add(this.txtShowAll);
+            this.Controls.Add(this.btnShowAll);
             this.Controls.Add(this.lvMessages);
             this.Controls.Add(this.btnRefresh);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -253,7 +253,7 @@ namespace SingleTouchPayroll
 
         private System.Windows.Forms.ListView lvMessages;
         private System.Windows.Forms.Button btnRefresh;
-        private System.Windows.Forms.Button txtShowAll;
+        private System.Windows.Forms.Button btnShowAll;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label2;

@@ -41,7 +41,7 @@ namespace SingleTouchPayroll
         /// Rebuilds the list from scratch with the rows for each given reference ID, in the order
         /// given. An ID with no stored row adds nothing, and an empty list leaves the view empty.
         /// </summary>
-        public void populateListView(List<string> conversationId)
+        public void populateListView(List<string> conversationIds)
         {
             try
             {
@@ -53,10 +53,10 @@ namespace SingleTouchPayroll
                 // contents before the next row overwrites them.
                 string[] items = new string[6];
                 lvMessages.Items.Clear();
-                for (int i = 0; i < conversationId.Count; i++)
+                for (int i = 0; i < conversationIds.Count; i++)
                 {
                     ErrorNumber = "MSPLV002x" + i;
-                    Welnetec.Database.MessageXChangeStatus messageXChangeStatus = new Welnetec.Database.MessageXChangeStatus(conversationId[i].ToString());             
+                    Welnetec.Database.MessageXChangeStatus messageXChangeStatus = new Welnetec.Database.MessageXChangeStatus(conversationIds[i].ToString());             
                     ErrorNumber = "MSPLV003x" + i;
                     if (messageXChangeStatus.HasRows)
                     {
@@ -208,7 +208,7 @@ namespace SingleTouchPayroll
 
                 // Collects the IDs that actually got a final response. Only these are listed
                 // afterwards, so submissions still in process drop out of the view.
-                List<string> conversationId = new List<string>();
+                List<string> conversationIds = new List<string>();
                 // With nothing to refresh, the list is not touched. At start-up the Top10 list
                 // loaded just before stays on screen.
                 if (messageXChangeStatusPending.HasRows)
@@ -340,13 +340,13 @@ namespace SingleTouchPayroll
                                 messageXChangeStatusData2.DeclarationName = item.DeclarationName;
                                 messageXChangeStatusData2.Save();
                             }
-                            conversationId.Add(conversationidFromAction);
+                            conversationIds.Add(conversationidFromAction);
                         }
                     }
                     ErrorNumber = "MRF018";
                     // Runs only when the query returned rows. It replaces the whole view with the
                     // refreshed IDs, possibly none.
-                    populateListView(conversationId);
+                    populateListView(conversationIds);
                 }
             }
             catch (Exception ex)
@@ -380,7 +380,7 @@ namespace SingleTouchPayroll
             }
         }
 
-        private void txtShowAll_Click(object sender, EventArgs e)
+        private void btnShowAll_Click(object sender, EventArgs e)
         {
             Welnetec.ErrorLog.Logger logXml = new Welnetec.ErrorLog.Logger();
             logXml.FileLocation = Directory.GetCurrentDirectory();
@@ -414,9 +414,9 @@ namespace SingleTouchPayroll
                 ListViewItem selectedItem = lvMessages.SelectedItems[0];                
                 logXml.RecordMessage("Getting Values from XML...", Welnetec.ErrorLog.Logs.Log.MessageType.info);
                 Welnetec.Registry.WelnetecRegistry toRegistry = new Welnetec.Registry.WelnetecRegistry();
-                string xmldir = toRegistry.EcomHome + "SingleTouchPayroll\\Response\\" +  selectedItem.SubItems[0].Text + "_Response.xml";
+                string xmlpath = toRegistry.EcomHome + "SingleTouchPayroll\\Response\\" +  selectedItem.SubItems[0].Text + "_Response.xml";
                 ErrorNumber = "MSSM002";
-                if (!File.Exists(xmldir))
+                if (!File.Exists(xmlpath))
                 {
                     MessageBox.Show("File Does Not Exist.");
                     return;
@@ -424,7 +424,7 @@ namespace SingleTouchPayroll
                 else
                 {
                     ErrorNumber = "MSSM003";
-                    reader = XmlReader.Create(xmldir);
+                    reader = XmlReader.Create(xmlpath);
                     string messageLog = "";
                     string conversationID = "";
                     string statusCodeConvID = "";

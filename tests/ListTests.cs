@@ -53,7 +53,7 @@ namespace SingleTouchPayroll.Tests
             using (formMessageStatus form = Window.Open(out dialogs))
             {
                 Global.GlobalUserName = "payroll clerk";
-                Window.Click(form, "txtShowAll");
+                Window.Click(form, "btnShowAll");
                 Assert.Equal(12, Window.ReferenceIds(form).Length);
                 Assert.Contains("Clicked on Show All Message by payroll clerk...", File.ReadAllText("SingleTouchPayroll.log"));
             }

@@ -82,7 +82,7 @@ namespace SingleTouchPayroll.Tests
             List<Form> dialogs;
             using (formMessageStatus form = Window.Open(out dialogs))
             {
-                Window.Click(form, "txtShowAll");
+                Window.Click(form, "btnShowAll");
                 string okDetails = Window.Message(DoubleClick(form, "OK").Single());
                 Assert.StartsWith("Your report is Accepted by ATO Successfully.", okDetails);
                 Assert.Contains("MessageLogInID: ML-OK\r\nReference ID: OK\r\nStatus Code: Success", okDetails);
