@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using System.Data.SqlTypes;
 using System.Xml;
 
 namespace SingleTouchPayroll
@@ -56,7 +55,7 @@ namespace SingleTouchPayroll
                 for (int i = 0; i < conversationIds.Count; i++)
                 {
                     ErrorNumber = "MSPLV002x" + i;
-                    Welnetec.Database.MessageXChangeStatus messageXChangeStatus = new Welnetec.Database.MessageXChangeStatus(conversationIds[i].ToString());             
+                    Welnetec.Database.MessageXChangeStatus messageXChangeStatus = new Welnetec.Database.MessageXChangeStatus(conversationIds[i]);             
                     ErrorNumber = "MSPLV003x" + i;
                     if (messageXChangeStatus.HasRows)
                     {
@@ -253,7 +252,7 @@ namespace SingleTouchPayroll
                         reader.ReadToDescendant("stp_log");
                         reader.Read();
                         ErrorNumber = "MRF010";
-                        if (reader.Value.ToString() == null || reader.Value.ToString() == String.Empty || reader.Value.ToString() == "" || reader.Value.ToString() == "\n")
+                        if (reader.Value == "" || reader.Value == "\n")
                         {
                             // This prompt appears once for every pending submission, and that row
                             // is neither saved nor added to the refreshed list.
@@ -268,25 +267,25 @@ namespace SingleTouchPayroll
                             reader.Read();
                             // The stored row takes the conversation id from the response, not from
                             // the database row that was queried.
-                            string conversationidFromAction = reader.Value.ToString();
+                            string conversationidFromAction = reader.Value;
 
                             ErrorNumber = "MRF012";
                             reader = XmlReader.Create(new StringReader(input));
                             reader.ReadToDescendant("MessageLogInID");
                             reader.Read();
-                            string messageID = reader.Value.ToString();
+                            string messageID = reader.Value;
 
                             ErrorNumber = "MRF013";
                             reader = XmlReader.Create(new StringReader(input));
                             reader.ReadToDescendant("statuscode");
                             reader.Read();
-                            string statusCode = reader.Value.ToString();
+                            string statusCode = reader.Value;
 
                             ErrorNumber = "MRF014";
                             reader = XmlReader.Create(new StringReader(input));
                             reader.ReadToDescendant("statusdescription");
                             reader.Read();
-                            string statusDescription = reader.Value.ToString();
+                            string statusDescription = reader.Value;
 
                             // The row is loaded again by ID, so Save writes back over the existing
                             // record.
@@ -450,7 +449,7 @@ namespace SingleTouchPayroll
                         if (reader.IsStartElement())
                         {
                             ErrorNumber = "MSSM007";
-                            switch (reader.Name.ToString())
+                            switch (reader.Name)
                             {
                                 case "MessageLogInID":
                                     messageLog = reader.ReadString();
@@ -527,7 +526,7 @@ namespace SingleTouchPayroll
                     {
                         ErrorNumber = "MSSM010";
                         logXml.RecordMessage("Message displayed...", Welnetec.ErrorLog.Logs.Log.MessageType.info);
-                        returnString += "\r\nMessageLogInID: " + messageLog.ToString() + "\r\nReference ID: " + conversationID.ToString() + "\r\nStatus Code: " + statusCodeConvID.ToString() + "\r\nDescription: " + statusDescription.ToString() + "\r\n";
+                        returnString += "\r\nMessageLogInID: " + messageLog + "\r\nReference ID: " + conversationID + "\r\nStatus Code: " + statusCodeConvID + "\r\nDescription: " + statusDescription + "\r\n";
                     }
                     else
                     {
@@ -538,7 +537,7 @@ namespace SingleTouchPayroll
                         for (int i = 0; i < countParam; i++)
                         {
                             ErrorNumber = "MSSM012x" + i;
-                            returnString += "\r\nError Number " + i + "\r\n\r\nSeverity Code: " + errorSeverityCode[i].ToString() + "\r\nDescription: " + errorShortDesc[i].ToString() + "\r\nLocation: " + param[i].ToString() + "\r\nError ID: " + paramID[i].ToString() + "\r\nError Text: " + paramTxt[i].ToString() + "\r\n\r\n";
+                            returnString += "\r\nError Number " + i + "\r\n\r\nSeverity Code: " + errorSeverityCode[i] + "\r\nDescription: " + errorShortDesc[i] + "\r\nLocation: " + param[i] + "\r\nError ID: " + paramID[i] + "\r\nError Text: " + paramTxt[i] + "\r\n\r\n";
                             returnString += "==================\r\n";
                         }
                     }
@@ -662,8 +661,7 @@ namespace SingleTouchPayroll
             XmlReader reader = null;
             try
             {
-                string fileName = "";
-                fileName = txtReferenceID.Text + ".xml";
+                string fileName = txtReferenceID.Text + ".xml";
                 Welnetec.Registry.WelnetecRegistry registry = new Welnetec.Registry.WelnetecRegistry();
                 string xmlpath = registry.EcomHome + "SingleTouchPayroll\\" + fileName;
                 if (!System.IO.File.Exists(xmlpath))
@@ -698,47 +696,47 @@ namespace SingleTouchPayroll
                         if (reader.IsStartElement())
                         {
                             ErrorNumber = "MSSM007";
-                            if (reader.Name.ToString() == "EndD")
+                            if (reader.Name == "EndD")
                             {
                                 oldPaymentDate = reader.ReadString();
                             }
 
-                            if (reader.Name.ToString() == "EmploymentPayrollNumberId")
+                            if (reader.Name == "EmploymentPayrollNumberId")
                             {
                                 empPayNumId = reader.ReadString();
                             }
 
-                            if (reader.Name.ToString() == "GrossA")
+                            if (reader.Name == "GrossA")
                             {
                                 gross = reader.ReadString();
                             }
 
-                            if (reader.Name.ToString() == "TaxWithheldA")
+                            if (reader.Name == "TaxWithheldA")
                             {
                                 taxWithheld = reader.ReadString();
                             }
-                            if (reader.Name.ToString() == "TotalGrossPaymentsWithholdingA")
+                            if (reader.Name == "TotalGrossPaymentsWithholdingA")
                             {
                                 totalGross = reader.ReadString();
                             }
-                            if (reader.Name.ToString() == "PayAsYouGoWithholdingTaxWithheldA")
+                            if (reader.Name == "PayAsYouGoWithholdingTaxWithheldA")
                             {
                                 payAsYouGoWithholding = reader.ReadString();
                             }
-                            if (reader.Name.ToString() == "EmployerContributionsSuperannuationGuaranteeA")
+                            if (reader.Name == "EmployerContributionsSuperannuationGuaranteeA")
                             {
                                 employerContributionsSuperannuationGuarantee = reader.ReadString();
                             }
-                            if (reader.Name.ToString() == "EmployerReportableA")
+                            if (reader.Name == "EmployerReportableA")
                             {
                                 employerReportable = reader.ReadString();
                             }
-                            if (reader.Name.ToString() == "IndividualNonBusinessEmploymentAllowancesA")
+                            if (reader.Name == "IndividualNonBusinessEmploymentAllowancesA")
                             {
                                 individualNonBusinessEmploymentAllowances = reader.ReadString();
                             }
                             
-                            if (reader.Name.ToString() == "EmploymentEndD")
+                            if (reader.Name == "EmploymentEndD")
                             {
                                 employmentEndDate = reader.ReadString();
                             }
@@ -757,11 +755,11 @@ namespace SingleTouchPayroll
                                 stpPayInfo.paidDate = DateTime.Parse(oldPaymentDate);
                                 stpPayInfo.empYTDGross = float.Parse(gross);
                                 stpPayInfo.empYTDTaxHold = float.Parse(taxWithheld);
-                                stpPayInfo.totalGrossPay = decimal.Parse(totalGross.ToString());
-                                stpPayInfo.totalTaxHold = decimal.Parse(payAsYouGoWithholding.ToString());
-                                stpPayInfo.superComp = decimal.Parse(employerContributionsSuperannuationGuarantee.ToString());
-                                stpPayInfo.superEmp = decimal.Parse(employerReportable.ToString());
-                                if (individualNonBusinessEmploymentAllowances != "") stpPayInfo.empAllowTax = decimal.Parse(individualNonBusinessEmploymentAllowances.ToString());
+                                stpPayInfo.totalGrossPay = decimal.Parse(totalGross);
+                                stpPayInfo.totalTaxHold = decimal.Parse(payAsYouGoWithholding);
+                                stpPayInfo.superComp = decimal.Parse(employerContributionsSuperannuationGuarantee);
+                                stpPayInfo.superEmp = decimal.Parse(employerReportable);
+                                if (individualNonBusinessEmploymentAllowances != "") stpPayInfo.empAllowTax = decimal.Parse(individualNonBusinessEmploymentAllowances);
                                 // The employment end date is read only in the SUBMIT path.
                                 if (employmentEndDate != "") stpPayInfo.empTermDate = Convert.ToDateTime(employmentEndDate);
 
@@ -770,8 +768,8 @@ namespace SingleTouchPayroll
                                 // the file.
                                 Welnetec.Database.StpEmployee employee = new Welnetec.Database.StpEmployee(stpPayInfo.paidDate, empPayNumId, "stpReprint");
                                 stpPayInfo.givenName = employee._firstname;
-                                stpPayInfo.grossPay = float.Parse(employee._grossPay.ToString());
-                                stpPayInfo.taxHold = float.Parse(employee._taxHold.ToString());
+                                stpPayInfo.grossPay = (float)employee._grossPay;
+                                stpPayInfo.taxHold = (float)employee._taxHold;
 
                                 payrollForCrystal.Add(stpPayInfo);
                                 gross = "";
@@ -801,12 +799,12 @@ namespace SingleTouchPayroll
                                     stpPayInfo.totalTaxHold = 0;
                                     stpPayInfo.superComp = decimal.Parse(employerContributionsSuperannuationGuarantee);
                                     stpPayInfo.superEmp = decimal.Parse(employerReportable);
-                                    if (individualNonBusinessEmploymentAllowances != "") stpPayInfo.empAllowTax = decimal.Parse(individualNonBusinessEmploymentAllowances.ToString());
+                                    if (individualNonBusinessEmploymentAllowances != "") stpPayInfo.empAllowTax = decimal.Parse(individualNonBusinessEmploymentAllowances);
 
                                     Welnetec.Database.StpEmployee employee = new Welnetec.Database.StpEmployee(stpPayInfo.paidDate, empPayNumId, "stpReprint");
                                     stpPayInfo.givenName = employee._firstname;
-                                    stpPayInfo.grossPay = float.Parse(employee._grossPay.ToString());
-                                    stpPayInfo.taxHold = float.Parse(employee._taxHold.ToString());
+                                    stpPayInfo.grossPay = (float)employee._grossPay;
+                                    stpPayInfo.taxHold = (float)employee._taxHold;
 
                                     payrollForCrystal.Add(stpPayInfo);
                                     gross = "";
